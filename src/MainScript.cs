@@ -614,7 +614,7 @@ public class MainScript : MonoBehaviour {
 		if (currentBoard != "TIME ATTACK") {
 			// A ball is spent only on a reset that follows a shot that was not a goal, so goals
 			// are free. The game ends when the count reaches 0.
-			if (!isGoal) {
+			if (!isGoal && shootTime > 0) {
 				ballCounter--;
 				secBallCounter = ballCounter*5;
 				timeLeft.text = string.Format("{0:00}",ballCounter);
