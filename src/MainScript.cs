@@ -357,7 +357,7 @@ public class MainScript : MonoBehaviour {
 		if (gecenSure <= 0) {
 			// When time runs out while the ball is in the air, the game waits for the shot to land
 			// before ending.
-			if (!isOnAir) GameOver();
+			if (!isOnAir && !gameEnded) GameOver();
 		} else if (gecenSure < 10) {
 			formatla = "[CC0000]";
 		} else if (gecenSure < 30) {
