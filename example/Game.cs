@@ -28,6 +28,7 @@ public class Game {
 		Engine.Build = Build;
 		Engine.Moved = Contacts;
 		Engine.Load("MainMenu");
+		Engine.Frame();
 		Watch();
 	}
 
@@ -38,18 +39,19 @@ public class Game {
 		string[] words = action.Trim().Split(' ', 2);
 		string arg = words.Length > 1 ? words[1] : string.Empty;
 		int frames = 1;
+		Action input = null;
 		switch (words[0]) {
 		case "touch": Input.Finger(TouchPhase.Began, Pixel(arg)); break;
 		case "move": Input.Finger(TouchPhase.Moved, Pixel(arg)); break;
 		case "release": Input.Finger(TouchPhase.Ended, Input.GetTouch(0).position); break;
 		case "key": Input.KeyUp((KeyCode)Enum.Parse(typeof(KeyCode), arg)); break;
-		case "click": Click(arg); break;
-		case "type": Type(arg); break;
+		case "click": input = () => Click(arg); break;
+		case "type": input = () => Type(arg); break;
 		case "wait": frames = (int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) / 0.02f); break;
 		default: return;
 		}
 		for (int i = 0; i < frames; i++) {
-			Engine.Frame();
+			Engine.Frame(input);
 			Watch();
 		}
 	}
@@ -194,6 +196,7 @@ public class Game {
 		GoalPostScript post = goalPost.AddComponent<GoalPostScript>();
 		post.mainScript = main;
 		post.glowTarget = Add("glowTarget", goalPost);
+		post.glowTarget.renderer.enabled = false;
 		post.iconPlus = iconPlus;
 		post.iconCross = iconCross;
 		post.glowBlue = Art<Texture2D>("glow_blue");

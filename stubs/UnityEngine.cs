@@ -22,6 +22,7 @@ namespace UnityEngine {
 		public static Action<Rigidbody, Vector3> Moved;
 
 		public static void Reset() {
+			Reported = null;
 			objects.Clear(); components.Clear(); started.Clear();
 			pendingLevel = null; quit = false;
 			Time.time = 0; Time.timeScale = 1;
@@ -43,11 +44,11 @@ namespace UnityEngine {
 			building = true;
 			Build(level);
 			building = false;
-			Call("Start");
 		}
 
-		// One frame: Start for what is new, a fixed step with physics unless time stands, Update.
-		public static void Frame() {
+		// One frame: Start for what is new, a fixed step with physics unless time stands, the host's
+		// input (as NGUI's camera takes clicks in its own Update), Update.
+		public static void Frame(Action input = null) {
 			Time.deltaTime = 0.02f * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Call("Start");
@@ -62,6 +63,7 @@ namespace UnityEngine {
 					if (Moved != null) Moved(body, from);
 				}
 			}
+			if (input != null) input();
 			Call("Update");
 			Input.EndFrame();
 			if (pendingLevel != null) {
