@@ -3,6 +3,13 @@ using UnityEngine;
 using Xunit;
 
 public class MenuTests {
+	// The third menu start, when the rate prompt shows, with PlayerPrefs kept in prefs.
+	static Game ThirdStart(string prefs) {
+		new Game(prefs);
+		new Game(prefs);
+		return new Game(prefs);
+	}
+
 	[Fact]
 	public void MenuStartCountsPlaysRestoresSoundAndSetsUpTheFreeEditionAds() {
 		string prefs = Path.GetTempFileName();
@@ -22,9 +29,7 @@ public class MenuTests {
 	[Fact]
 	public void RateOpensTheRatePageAndThePromptNeverShowsAgain() {
 		string prefs = Path.GetTempFileName();
-		new Game(prefs);
-		new Game(prefs);
-		Game game = new Game(prefs);
+		Game game = ThirdStart(prefs);
 		game.Do("click BtnRate");
 		Assert.True(game.Saw("open http://gamecenter.solnozo.example/go.php?platform=Android&id=net.solnozo.football&action=rate&deviceid=" + SystemInfo.deviceUniqueIdentifier));
 		Assert.True(game.Saw("rateMenu hidden"));
@@ -34,9 +39,7 @@ public class MenuTests {
 	[Fact]
 	public void CancelHidesThePromptMoreOpensItsPageEscapeQuits() {
 		string prefs = Path.GetTempFileName();
-		new Game(prefs);
-		new Game(prefs);
-		Game game = new Game(prefs);
+		Game game = ThirdStart(prefs);
 		game.Do("click BtnRateCancel");
 		Assert.True(game.Saw("rateMenu hidden"));
 		game.Do("click BtnMore");
