@@ -50,9 +50,10 @@ public class GoalTarget : MonoBehaviour {
 	}
 	
 	public void TargetReset (){
-		// A new position falls within the middle third across and the lower half up.
-		konum.x = Random.Range(-(kaleScale.x/3),kaleScale.x/3);						
-		konum.y =  Random.Range(0,kaleScale.y/2);
+		// A new position falls within the middle two thirds across and the lower half up, in goal
+		// heights as targetPoint reads konum.
+		konum.x = Random.Range(-(kaleScale.x/3),kaleScale.x/3)/kaleScale.y;						
+		konum.y =  Random.Range(0,kaleScale.y/2)/kaleScale.y;
 		renderer.material.SetTexture("_MainTex",targetTexture);	
 	}
 		

@@ -44,7 +44,7 @@ public class GameTests {
 		Assert.Equal("00010", Label("hscore"));
 		Assert.Equal(10, PlayerPrefs.GetInt("ARCADE_HighScore", 0));
 		Board("BtnTimeAttack", 4).Shoot();
-		Assert.Equal("[22FF00]+2 SECONDS", Label("message"));
+		Assert.Equal("[22FF00]+3 SECONDS", Label("message"));
 		Game game = Pro("BtnBlock");
 		Assert.Single(Main.footballers);
 		game.Shoot();
@@ -65,8 +65,8 @@ public class GameTests {
 		Assert.True(game.Saw("animation saniye"));
 		float clock = (float)Private(Main, "timer");
 		game.Shoot();
-		Assert.Equal("[22FF00]+5 SECONDS", Label("message"));
-		Assert.Equal(clock + 5, (float)Private(Main, "timer"), 3);
+		Assert.Equal("[22FF00]+6 SECONDS", Label("message"));
+		Assert.Equal(clock + 6, (float)Private(Main, "timer"), 3);
 	}
 
 	[Fact]

@@ -38,7 +38,14 @@ public class RuleTests {
 	[Fact]
 	public void TimeAttackRingsScoreByTheDistanceFromTheTarget() {
 		Game game = Board("BtnTimeAttack");
-		GameObject.Find("target").GetComponent<GoalTarget>().konum = new Vector2(0, 0.5f);
+		GoalTarget target = GameObject.Find("target").GetComponent<GoalTarget>();
+		// Each reset puts the target in the middle two thirds across and the lower half up, in goal heights.
+		for (int reset = 0; reset < 3; reset++) {
+			Assert.InRange(target.konum.x, -7.4f / 2.4f / 3, 7.4f / 2.4f / 3);
+			Assert.InRange(target.konum.y, 0, 0.5f);
+			game.Shoot(1200);
+		}
+		target.konum = new Vector2(0, 0.5f);
 		Collider ball = GameObject.Find("Ball").GetComponent<Collider>();
 		var rings = new[] { (0.7f, "[22FF00]+3 SECONDS", "yellow"), (1.5f, "[22FF00]+2 SECONDS", "red"),
 			(2.3f, "[22FF00]+1 SECONDS", "blue"), (2.5f, "[FFFFFF]GOAL", "goal") };
