@@ -258,10 +258,10 @@ public class MainScript : MonoBehaviour {
 			float touchDeltaX = 0;
 			float touchDeltaY = 0;
 			
-			touchBegan = (Input.GetTouch(0).phase == TouchPhase.Began);
-			touchEnded = (Input.GetTouch(0).phase == TouchPhase.Ended);
-			touchMove = (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(0).phase == TouchPhase.Stationary);
-			float lastY = Input.GetTouch(0).position.y;
+			touchBegan = (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began);
+			touchEnded = (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended);
+			touchMove = (Input.touchCount > 0 && (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(0).phase == TouchPhase.Stationary));
+			float lastY = Input.touchCount > 0 ? Input.GetTouch(0).position.y : 0;
 			if (touchMove) {
 				touchDeltaX = Input.GetTouch(0).deltaPosition.x;
 				touchDeltaY = Input.GetTouch(0).deltaPosition.y;

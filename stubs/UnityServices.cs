@@ -30,6 +30,9 @@ namespace UnityEngine {
 
 		public static Touch GetTouch(int index) { return touch; }
 
+		// No finger is down once a lifted one is gone (phase Canceled).
+		public static int touchCount { get { return touch.phase == TouchPhase.Canceled ? 0 : 1; } }
+
 		public static bool GetKeyUp(KeyCode key) { return key == keyUp; }
 
 		// The host: the finger at pixel (x, y) from the bottom left, and a key let go.
