@@ -784,6 +784,8 @@ public class MainScript : MonoBehaviour {
 			secBallCounter = ballCounter*5;
 			timeLeft.text = string.Format("{0:00}",ballCounter);
 		}
+		// A shot still in flight goes with the old game, so the reset below spends no ball for it.
+		shootTime = 0;
 		ResetBall();
 	}
 	

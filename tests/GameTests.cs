@@ -97,6 +97,12 @@ public class GameTests {
 		game.Do("click BtnReplay");
 		Assert.False(Main.gameEnded);
 		Assert.Equal("13", Label("timeLeft"));
+		// Replay from the pause screen while a shot is in the air.
+		game.Do("touch 640 100");
+		game.Do("move 640 300");
+		game.Do("click BtnPause");
+		game.Do("click BtnReplay");
+		Assert.Equal("13", Label("timeLeft"));
 	}
 
 	[Fact]
