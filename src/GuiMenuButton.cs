@@ -133,9 +133,9 @@ public class GuiMenuButton : MonoBehaviour {
 		rateMenu.transform.localPosition = new Vector3(-1000,0,0);	
 		
 		if(proVersion)
-			Application.OpenURL("http://gamecenter.solnozo.example/go.php?platform="+Application.platform+"&id=net.solnozo.footballpro&action=rate&deviceid="+SystemInfo.deviceUniqueIdentifier.ToString());
+			Application.OpenURL("http://gamecenter.solnozo.example/go.php?platform="+Application.platform+"&id=net.solnozo.footballpro&action=rate&deviceid="+SystemInfo.deviceUniqueIdentifier);
 		else
-			Application.OpenURL("http://gamecenter.solnozo.example/go.php?platform="+Application.platform+"&id=net.solnozo.football&action=rate&deviceid="+SystemInfo.deviceUniqueIdentifier.ToString());
+			Application.OpenURL("http://gamecenter.solnozo.example/go.php?platform="+Application.platform+"&id=net.solnozo.football&action=rate&deviceid="+SystemInfo.deviceUniqueIdentifier);
 	}
 	
 	void BtnRateCancel(){	

@@ -144,12 +144,12 @@ public class MainScript : MonoBehaviour {
 		
 		// The quality level follows screen height, and the crowd is only loaded on the tallest
 		// screens.
-		if (UnityEngine.Screen.height <= 320) { // Buras iphone 2G, iphone 3G ve iphone 3GS icin
+		if (Screen.height <= 320) { // Buras iphone 2G, iphone 3G ve iphone 3GS icin
 			QualitySettings.SetQualityLevel(0);
-		} else if (UnityEngine.Screen.height <= 500) { // Buras iphone 4G, iPad 1 ve iPad 2 icin
+		} else if (Screen.height <= 500) { // Buras iphone 4G, iPad 1 ve iPad 2 icin
 			QualitySettings.SetQualityLevel(1);
 		} else { // Buras iphone 4S, iPhone 5, iPod Touch 5 ve diger sonrasi icin
-			GameObject spec = (GameObject)GameObject.Instantiate(Resources.Load("Seyirciler") as GameObject, new Vector3(0, 0, 50), Quaternion.identity);
+			GameObject spec = (GameObject)GameObject.Instantiate(Resources.Load("Seyirciler"), new Vector3(0, 0, 50), Quaternion.identity);
 			spec.AddComponent<CombineChildren>();
 			QualitySettings.SetQualityLevel(2);
 		}
@@ -473,7 +473,7 @@ public class MainScript : MonoBehaviour {
 		ball.rigidbody.isKinematic = false;
 		ball.transform.LookAt(hedef.transform);
 		ball.rigidbody.AddRelativeForce(Vector3.forward * forcePower);
-		((TrailRenderer)ball.transform.GetComponent<TrailRenderer>()).time = 1;
+		ball.transform.GetComponent<TrailRenderer>().time = 1;
 		audio.PlayOneShot(shotSound, 1.0f);
 		
 		isOnAir = true;
@@ -526,7 +526,7 @@ public class MainScript : MonoBehaviour {
 		ballTarget.position = new Vector3(containerTarget.position.x, ballTarget.position.y, containerTarget.position.z);
 		ball.rigidbody.isKinematic = true;
 		ball.rigidbody.constraints = RigidbodyConstraints.FreezeRotation;
-		((TrailRenderer)ball.transform.GetComponent<TrailRenderer>()).time = 0;
+		ball.transform.GetComponent<TrailRenderer>().time = 0;
 		ball.transform.localEulerAngles = new Vector3(0,0,0);
 		ball.rigidbody.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
 		ball.rigidbody.transform.position = ballStart.position;
