@@ -517,7 +517,7 @@ public class MainScript : MonoBehaviour {
 		
 		// The distance grows by one unit per level and stays between 15 and 25. Level 1 gives -15
 		// and level 11 or higher gives -25.
-		float mainPostion = Mathf.Clamp((-14 - level*1), -25, -15);
+		float mainPostion = Mathf.Clamp(-14 - level, -25, -15);
 		mainContainer.transform.position = containerTarget.position + goalAngle * containerTarget.forward * mainPostion;
 		mainContainer.transform.LookAt(containerTarget);
 		container.transform.localEulerAngles = new Vector3(0,0,0);
@@ -544,8 +544,7 @@ public class MainScript : MonoBehaviour {
 		
 		if (currentBoard == "WALL KICK") {
 			while (footballers.Count > 0) {
-				GameObject obj = footballers[0];
-				Destroy(obj);
+				Destroy(footballers[0]);
 				footballers.RemoveAt(0);
 			}
 			if (level > 5) {
