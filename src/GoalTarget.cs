@@ -70,27 +70,27 @@ public class GoalTarget : MonoBehaviour {
 			maviGen = kaleScale.y/2 * boyut;			
 			kirmiziGen = maviGen * kirmiziOran;			
 			sariGen = maviGen * sariOran;
-			// temp is half the yellow ring in texture units. Clamping konum to these bounds and
+			// halfYellow is half the yellow ring in texture units. Clamping konum to these bounds and
 			// flipping the step direction makes the target bounce off the edges.
-			float temp = (boyut * sariOran)/2;
+			float halfYellow = (boyut * sariOran)/2;
 			
-			if (konum.x > (oran/2) - temp){
-				konum.x = (oran/2) - temp;						
+			if (konum.x > (oran/2) - halfYellow){
+				konum.x = (oran/2) - halfYellow;						
 				xYon = -xYon ;
 			}
 			
-			if(konum.x < -((oran/2) - temp)){
-				konum.x = -((oran/2) - temp);						
+			if(konum.x < -((oran/2) - halfYellow)){
+				konum.x = -((oran/2) - halfYellow);						
 				xYon = -xYon;
 			}	
 			
-			if (konum.y > 1 - temp){
-				konum.y = 1 - temp;
+			if (konum.y > 1 - halfYellow){
+				konum.y = 1 - halfYellow;
 				yYon = -yYon;
 			}
 			
-			if(konum.y < temp){
-				konum.y = temp;
+			if(konum.y < halfYellow){
+				konum.y = halfYellow;
 				yYon = -yYon ;
 			}
 			

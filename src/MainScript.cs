@@ -457,15 +457,15 @@ public class MainScript : MonoBehaviour {
 		// + 0.65*2.2 = 4.23, and the clamp at 10 gives 24.03.
 		float lastMove = toplamX/toplamY;
 		lastMove = Mathf.Clamp(lastMove, -10f, 10f);
-		float target;
+		float targetX;
 		if (lastMove > 0.35f) {
-			target = 2.8f + ((lastMove-0.35f) * 2.2f);
+			targetX = 2.8f + ((lastMove-0.35f) * 2.2f);
 		} else if (lastMove < -0.35f) {
-			target = -2.8f + ((lastMove+0.35f) * 2.2f);
+			targetX = -2.8f + ((lastMove+0.35f) * 2.2f);
 		} else {
-			target = ((lastMove * 2.8f) / 0.35f);
+			targetX = ((lastMove * 2.8f) / 0.35f);
 		}
-		hedef.transform.position = new Vector3(target, 4, hedef.transform.position.z);
+		hedef.transform.position = new Vector3(targetX, 4, hedef.transform.position.z);
 		
 		float forcePower = Vector3.Distance(hedef.transform.position, ballStart.position) * 60 * ball.rigidbody.mass;
 		
@@ -517,8 +517,8 @@ public class MainScript : MonoBehaviour {
 		
 		// The distance grows by one unit per level and stays between 15 and 25. Level 1 gives -15
 		// and level 11 or higher gives -25.
-		float mainPostion = Mathf.Clamp(-14 - level, -25, -15);
-		mainContainer.transform.position = containerTarget.position + goalAngle * containerTarget.forward * mainPostion;
+		float distance = Mathf.Clamp(-14 - level, -25, -15);
+		mainContainer.transform.position = containerTarget.position + goalAngle * containerTarget.forward * distance;
 		mainContainer.transform.LookAt(containerTarget);
 		container.transform.localEulerAngles = new Vector3(0,0,0);
 		
@@ -663,11 +663,11 @@ public class MainScript : MonoBehaviour {
 				if (timeAdded >= 3) {
 					message = "[22FF00]+" + timeAdded + " SECONDS";
 				}
-				int score = 10;
+				int newScore = 10;
 				// Gol olmus VE x2 yazisi gelmisse ... , dis uzaklik
-				if (sec > 0) score = Mathf.RoundToInt((sec*30f + (sec*dis*10f))*level);
-				if (x2.GetComponent<x2Script>().hit) score *= 2;
-				AddScore(score);
+				if (sec > 0) newScore = Mathf.RoundToInt((sec*30f + (sec*dis*10f))*level);
+				if (x2.GetComponent<x2Script>().hit) newScore *= 2;
+				AddScore(newScore);
 				goalCounter++;
 				isGoal = true;
 				cosku = true;
@@ -691,13 +691,13 @@ public class MainScript : MonoBehaviour {
 				if (sec == 3) {
 					message = "[22FF00]90x" + level;
 				}
-				int score = 10;
-				if (sec > 0) score = Mathf.RoundToInt((sec*30f + (sec*dis*10f))*level);
+				int newScore = 10;
+				if (sec > 0) newScore = Mathf.RoundToInt((sec*30f + (sec*dis*10f))*level);
 				if (x2.GetComponent<x2Script>().hit) {
-					score = score*2;
+					newScore = newScore*2;
 					message = message + "x2";
 				}
-				AddScore(score);
+				AddScore(newScore);
 				goalCounter++;
 				isGoal = true;
 				cosku = true;
